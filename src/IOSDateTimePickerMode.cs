@@ -1,0 +1,9 @@
+/// <summary>
+/// Starts at 1; the default 0 names no picker mode.
+/// </summary>
+public enum IOSDateTimePickerMode {
+	Time = 1,
+	Date = 2,
+	DateAndTime = 3,
+	CountdownTimer = 4
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// GoogleMobileAd is 1 here but 0 in UM_WP8AdEngineOprions.
+/// </summary>
+public enum UM_IOSAdEngineOprions {
+	iAdAppNetwork = 0,
+	GoogleMobileAd = 1
+}
