@@ -32,16 +32,16 @@ public class CannonCollision : MonoBehaviour {
 			switch(other.name){
 			case "Obstacle_FreezeSky":
 				// GetInt gives 0 for a missing key, so the first hit stores 1.
-				PlayerPrefs.SetInt("FreezeObstacleManager", PlayerPrefs.GetInt("FreezeObstacleManager")+1);
+				PlayerPrefs.SetInt(PlayerPrefItems.freeze_sky, PlayerPrefs.GetInt(PlayerPrefItems.freeze_sky)+1);
 				break;
 			case "Obstacle_FreezeGround":
-				PlayerPrefs.SetInt("FreezeGround", PlayerPrefs.GetInt("FreezeGround")+1);
+				PlayerPrefs.SetInt(PlayerPrefItems.freeze_ground, PlayerPrefs.GetInt(PlayerPrefItems.freeze_ground)+1);
 				break;
 			case "Obstacle_DecreaseGravity":
-				PlayerPrefs.SetInt("DecreaseGravity", PlayerPrefs.GetInt("DecreaseGravity")+1);
+				PlayerPrefs.SetInt(PlayerPrefItems.decrease_gravity, PlayerPrefs.GetInt(PlayerPrefItems.decrease_gravity)+1);
 				break;
 			case "Obstacle_Cannon":
-				PlayerPrefs.SetInt("Cannon", PlayerPrefs.GetInt("Cannon")+1);
+				PlayerPrefs.SetInt(PlayerPrefItems.cannon, PlayerPrefs.GetInt(PlayerPrefItems.cannon)+1);
 				break;
 			}
 			// buttonMgr and the manager update are only used in the "Game" scene.
