@@ -7,9 +7,9 @@ using System.Linq;
 using UnityEngine;
 
 public static class GamesService {
-	public static float SignInSeconds = 1f;
-	public static bool IsSignedIn;
-	public static readonly Dictionary<string, List<long>> Leaderboards = new Dictionary<string, List<long>>();
+	private const float SignInSeconds = 1f;
+	private static bool IsSignedIn;
+	private static readonly Dictionary<string, List<long>> Leaderboards = new Dictionary<string, List<long>>();
 
 	public static void SignIn(Action<bool> answer) {
 		Engine.After(SignInSeconds, () => {

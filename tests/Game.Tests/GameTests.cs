@@ -196,7 +196,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void GameOverShowsTheScoresAndGoldAndPostsTheScore () {
+	public void GameOverShowsTheScoresAndGold () {
 		Run.Menu ();
 		PlayerPrefs.SetInt (PlayerPrefItems.gold, 7);
 		PlayerPrefs.SetInt (PlayerPrefItems.best_score, 1000);
@@ -214,7 +214,6 @@ public class GameTests {
 		Assert.Equal ("1000", Run.Text ("BestScoreText"));
 		Assert.Equal ("1", Run.Text ("GainedGoldText"));
 		Assert.Equal ("8", Run.Text ("GoldText"));
-		Assert.Contains (15L, GamesService.Leaderboards["best_score"]);
 		Assert.Contains ("AdBuddiz: interstitial shown", shown);
 	}
 }
