@@ -77,14 +77,14 @@ public static class Scenes {
 		Text[] freezeGround = PowerUpButton ("FreezeGround", gamePanel.transform);
 		Text[] decreaseGravity = PowerUpButton ("DecreaseGravity", gamePanel.transform);
 		Text[] cannonTexts = PowerUpButton ("Cannon", gamePanel.transform);
-		buttonMgr.freezeObstacleManagerCountText = freezeSky[0];
-		buttonMgr.freezeObstacleManagerCountdownTimerText = freezeSky[1];
-		buttonMgr.freezeStickCountText = freezeGround[0];
-		buttonMgr.freezeStickCountdownTimerText = freezeGround[1];
-		buttonMgr.decreaseGravityCountText = decreaseGravity[0];
-		buttonMgr.decreaseGravityCountdownTimerText = decreaseGravity[1];
-		buttonMgr.cannonCountText = cannonTexts[0];
-		buttonMgr.cannonCoundownTimerText = cannonTexts[1];
+		buttonMgr.freezeObstacleManagerCountText = freezeSky[1];
+		buttonMgr.freezeObstacleManagerCountdownTimerText = freezeSky[0];
+		buttonMgr.freezeStickCountText = freezeGround[1];
+		buttonMgr.freezeStickCountdownTimerText = freezeGround[0];
+		buttonMgr.decreaseGravityCountText = decreaseGravity[1];
+		buttonMgr.decreaseGravityCountdownTimerText = decreaseGravity[0];
+		buttonMgr.cannonCountText = cannonTexts[1];
+		buttonMgr.cannonCoundownTimerText = cannonTexts[0];
 		buttonMgr.gamePanel = gamePanel;
 		buttonMgr.pausePanel = Panel ("PausePanel", canvas, false, "ContinueButton", "MainMenuButton", "ReplayButton");
 		buttonMgr.scorePanel = Panel ("ScorePanel", canvas, false, "MainMenuButton", "ReplayButton");
@@ -121,10 +121,10 @@ public static class Scenes {
 		tutorialMgr.bonusPanel = Panel ("BonusPanel", canvas, true, "FreezeSkyButton", "FreezeGroundButton", "DecreaseGravityButton", "CannonButton");
 		tutorialMgr.explanationText = Label ("ExplanationText", tutorialMgr.bonusPanel.transform);
 		tutorialMgr.gamePanel = Panel ("GamePanel", canvas, false);
-		tutorialMgr.freezeObstacleManagerCountdownTimerText = PowerUpButton ("FreezeSky", tutorialMgr.gamePanel.transform)[1];
-		tutorialMgr.freezeStickCountdownTimerText = PowerUpButton ("FreezeGround", tutorialMgr.gamePanel.transform)[1];
-		tutorialMgr.decreaseGravityCountdownTimerText = PowerUpButton ("DecreaseGravity", tutorialMgr.gamePanel.transform)[1];
-		tutorialMgr.cannonCoundownTimerText = PowerUpButton ("Cannon", tutorialMgr.gamePanel.transform)[1];
+		tutorialMgr.freezeObstacleManagerCountdownTimerText = PowerUpButton ("FreezeSky", tutorialMgr.gamePanel.transform, false)[0];
+		tutorialMgr.freezeStickCountdownTimerText = PowerUpButton ("FreezeGround", tutorialMgr.gamePanel.transform, false)[0];
+		tutorialMgr.decreaseGravityCountdownTimerText = PowerUpButton ("DecreaseGravity", tutorialMgr.gamePanel.transform, false)[0];
+		tutorialMgr.cannonCoundownTimerText = PowerUpButton ("Cannon", tutorialMgr.gamePanel.transform, false)[0];
 		tutorialMgr.balanceExplanationText = Make ("BalanceExplanation", canvas, false);
 		tutorialMgr.gamePlayExplanation = Make ("GamePlayExplanation", canvas, false);
 		tutorialMgr.nextButton = Make ("NextButton", canvas);
@@ -235,11 +235,11 @@ public static class Scenes {
 	}
 
 	/// <summary>
-	/// A power-up button with its count and countdown texts.
+	/// A power-up button with its countdown text, and its count text where the game keeps one.
 	/// </summary>
-	static Text[] PowerUpButton (string name, Transform panel) {
+	static Text[] PowerUpButton (string name, Transform panel, bool counted = true) {
 		Transform button = Make (name + "Button", panel).transform;
-		return new Text[] { Label (name + "Count", button), Label (name + "Timer", button) };
+		return new Text[] { Label (name + "Timer", button), counted ? Label (name + "Count", button) : null };
 	}
 
 	static GameObject StoreButton (string name, Transform panel, out Text price) {

@@ -63,11 +63,14 @@ namespace UnityEngine {
 			}
 			Application.loadedLevelName = name;
 			builders[name]();
+			foreach (GameObject go in Objects) {
+				Wake(go);
+			}
 		}
 
 		/// <summary>
-		/// One frame: due answers, Awake, Start before the first Update, Update, physics, then the
-		/// frame's Destroy and LoadLevel calls.
+		/// One frame: due answers, Awake for objects activated since, Start before the first Update,
+		/// Update, physics, then the frame's Destroy and LoadLevel calls.
 		/// </summary>
 		public static void Frame() {
 			Time.deltaTime = FrameTime * Time.timeScale;
@@ -76,11 +79,10 @@ namespace UnityEngine {
 				answers.Remove(answer);
 				answer.Value();
 			}
-			foreach (MonoBehaviour script in Components<MonoBehaviour>().Where(s => !s.awoken)) {
-				script.awoken = true;
-				Call(script, "Awake");
+			foreach (GameObject go in Objects) {
+				Wake(go);
 			}
-			foreach (MonoBehaviour script in Components<MonoBehaviour>().Where(s => s.awoken && !s.started)) {
+			foreach (MonoBehaviour script in Components<MonoBehaviour>().Where(s => s.awoken && !s.started && s.gameObject.activeInHierarchy)) {
 				script.started = true;
 				Call(script, "Start");
 			}
@@ -143,6 +145,16 @@ namespace UnityEngine {
 				Debug.Log(e);
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Awake, once, for the scripts of an active object.
+		/// </summary>
+		internal static void Wake(GameObject go) {
+			foreach (MonoBehaviour script in go.components.OfType<MonoBehaviour>().Where(s => !s.awoken && go.activeInHierarchy)) {
+				script.awoken = true;
+				Call(script, "Awake");
+			}
 		}
 
 		static void DestroyNow(GameObject go) {

@@ -25,6 +25,7 @@ namespace UnityEngine {
 			foreach (Component component in source.components.Skip(1)) {
 				copy.components.Add(component.CloneTo(copy));
 			}
+			Engine.Wake(copy);
 			return copy;
 		}
 
