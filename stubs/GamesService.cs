@@ -19,9 +19,7 @@ public static class GamesService {
 	}
 
 	public static void SubmitScore(string leaderboardId, long score) {
-		if (!Leaderboards.ContainsKey(leaderboardId)) {
-			Leaderboards[leaderboardId] = new List<long>();
-		}
+		Leaderboards.TryAdd(leaderboardId, new List<long>());
 		Leaderboards[leaderboardId].Add(score);
 	}
 
@@ -30,7 +28,7 @@ public static class GamesService {
 			Debug.Log("Games service: not signed in");
 			return;
 		}
-		List<long> scores = Leaderboards.ContainsKey(leaderboardId) ? Leaderboards[leaderboardId] : new List<long>();
-		Debug.Log("Leaderboard " + leaderboardId + ": " + string.Join(", ", scores.OrderByDescending(s => s)));
+		Leaderboards.TryAdd(leaderboardId, new List<long>());
+		Debug.Log("Leaderboard " + leaderboardId + ": " + string.Join(", ", Leaderboards[leaderboardId].OrderByDescending(s => s)));
 	}
 }

@@ -81,7 +81,8 @@ public static class Play {
 	}
 
 	/// <summary>
-	/// The scene's objects, bodies where they stand, its active UI, and every Text (hidden ones in brackets).
+	/// The scene's objects, bodies where they stand, its active UI, and every Text (hidden ones in
+	/// brackets).
 	/// </summary>
 	static void Print (string action) {
 		Console.WriteLine ("== " + action + (Engine.hasQuit ? ": the game quit" : ""));

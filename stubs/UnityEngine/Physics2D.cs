@@ -43,7 +43,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics2D {
-		public static Vector2 gravity = new Vector2(0, -9.81f);
+		private static readonly Vector2 gravity = new Vector2(0, -9.81f);
 		private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
 		/// <summary>
