@@ -194,7 +194,7 @@ public class GameScreenButtonManager : MonoBehaviour {
 			ActivatePanel ("Game");
 			isGamePaused = false;
 			Time.timeScale = 1;
-			obstacleManager.isObstacleManagerActive = true;
+			obstacleManager.isObstacleManagerActive = !isFreezeObstacleManagerActivated;
 			balanceController.isGamePaused = false;
 		}
 	}

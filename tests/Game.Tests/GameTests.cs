@@ -69,6 +69,9 @@ public class GameTests {
 		Assert.Equal (0, PlayerPrefs.GetInt (PlayerPrefItems.freeze_ground));
 		Assert.True (Run.Find ("Wood Stick").GetComponent<Rigidbody2D> ().isKinematic);
 		Assert.True (Run.Shown ("Cannon"));
+		Play.Act ("key:Escape");
+		Play.Act ("ButtonManager.Continue");
+		Assert.False (Run.Find ("ObstacleManager").GetComponent<ObstacleManager> ().isObstacleManagerActive);
 		Play.Act ("wait:7.5");
 		Assert.Empty (Barrels ());
 		Assert.Equal ("0", Run.Text ("FreezeSkyTimer"));
