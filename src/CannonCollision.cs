@@ -52,7 +52,7 @@ public class CannonCollision : MonoBehaviour {
 			if(isGameScreen){
 				GameObject.Find("ObstacleManager").GetComponent<ObstacleManager>().SendMessage("UpdateDestroyedObstacleCountFromCannonBall");
 			}
-			Destroy(GameObject.Find(other.name));
+			Destroy(other.gameObject);
 			Destroy(this.gameObject);
 		}
 	}

@@ -80,7 +80,7 @@ public class GameOver : MonoBehaviour {
 
 	void OnCollisionEnter2D(Collision2D coll){		
 		//if the character touches the stickbounds, invoke gameover state		
-		if (coll.transform.name.Equals ("StickBounds")) {	
+		if (coll.transform.name.Equals ("StickBounds") && !isGameOver) {	
 			isGameOver = true;
 			GameObject.Find ("ButtonManager").GetComponent<GameScreenButtonManager> ().SendMessage ("GameOver");
 			GameObject.Find ("ObstacleManager").GetComponent<ObstacleManager> ().SendMessage ("GameOver");

@@ -88,9 +88,8 @@ public class TutorialManager : MonoBehaviour {
             freezeObstacleManagerCountdownTimerText.text = string.Empty;
             freezeObstacleManagerTimer = 0f;
             isFreezeObstacleManagerActivated = false;
-            // Ending the freeze turns obstacle spawning back on, even if the tutorial panel had
-            // turned it off.
-            obstacleManager.isObstacleManagerActive = true;
+            // Ending the freeze turns obstacle spawning back on, except on the Bonus screen.
+            obstacleManager.isObstacleManagerActive = currentScreen != 1;
         }
         
         
@@ -264,8 +263,9 @@ public class TutorialManager : MonoBehaviour {
                 balanceExplanationText.SetActive(false);
                 gamePlayExplanation.SetActive(true);
                 
-                // Obstacles spawn on the Balance and Game screens and stop on the Bonus screen.
-                obstacleManager.isObstacleManagerActive = true;
+                // Obstacles spawn on the Balance and Game screens, unless the sky is frozen, and stop on
+                // the Bonus screen.
+                obstacleManager.isObstacleManagerActive = !isFreezeObstacleManagerActivated;
                 
                 stick.SetActive(true);
                 userBall.SetActive(true);
@@ -293,7 +293,7 @@ public class TutorialManager : MonoBehaviour {
                 balanceExplanationText.SetActive(true);
                 gamePlayExplanation.SetActive(false);
                 
-                obstacleManager.isObstacleManagerActive = true;
+                obstacleManager.isObstacleManagerActive = !isFreezeObstacleManagerActivated;
                 
                 stick.SetActive(true);
                 userBall.SetActive(true);

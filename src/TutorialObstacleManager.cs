@@ -94,7 +94,7 @@ public class TutorialObstacleManager : MonoBehaviour {
 		        {
 		        	// Created at the obstacle's position before it is destroyed.
 		        	createdEnergyBlast = (GameObject)Instantiate(energyBlast, hit.transform.position, Quaternion.identity); //instantiate a blast game object on the obstacle
-		            Destroy(GameObject.Find(hit.transform.name));
+		            Destroy(hit.transform.gameObject);
 		        }
 			}
 		}
