@@ -263,8 +263,8 @@ public class TutorialManager : MonoBehaviour {
                 balanceExplanationText.SetActive(false);
                 gamePlayExplanation.SetActive(true);
                 
-                // Obstacles spawn on the Balance and Game screens, unless the sky is frozen, and stop on
-                // the Bonus screen.
+                // Obstacles spawn on the Balance and Game screens unless the sky is frozen, and stop
+                // on the Bonus screen.
                 obstacleManager.isObstacleManagerActive = !isFreezeObstacleManagerActivated;
                 
                 stick.SetActive(true);

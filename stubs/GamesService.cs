@@ -8,27 +8,27 @@ using UnityEngine;
 
 public static class GamesService {
 	private const float SignInSeconds = 1f;
-	private static bool IsSignedIn;
-	private static readonly Dictionary<string, List<long>> Leaderboards = new Dictionary<string, List<long>>();
+	private static bool isSignedIn;
+	private static readonly Dictionary<string, List<long>> leaderboards = new Dictionary<string, List<long>>();
 
 	public static void SignIn(Action<bool> answer) {
 		Engine.After(SignInSeconds, () => {
-			IsSignedIn = true;
+			isSignedIn = true;
 			answer(true);
 		});
 	}
 
 	public static void SubmitScore(string leaderboardId, long score) {
-		Leaderboards.TryAdd(leaderboardId, new List<long>());
-		Leaderboards[leaderboardId].Add(score);
+		leaderboards.TryAdd(leaderboardId, new List<long>());
+		leaderboards[leaderboardId].Add(score);
 	}
 
 	public static void ShowLeaderboard(string leaderboardId) {
-		if (!IsSignedIn) {
+		if (!isSignedIn) {
 			Debug.Log("Games service: not signed in");
 			return;
 		}
-		Leaderboards.TryAdd(leaderboardId, new List<long>());
-		Debug.Log("Leaderboard " + leaderboardId + ": " + string.Join(", ", Leaderboards[leaderboardId].OrderByDescending(s => s)));
+		leaderboards.TryAdd(leaderboardId, new List<long>());
+		Debug.Log("Leaderboard " + leaderboardId + ": " + string.Join(", ", leaderboards[leaderboardId].OrderByDescending(s => s)));
 	}
 }

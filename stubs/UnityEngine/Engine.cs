@@ -86,10 +86,8 @@ namespace UnityEngine {
 				script.started = true;
 				Call(script, "Start");
 			}
-			foreach (MonoBehaviour script in Components<MonoBehaviour>().Where(s => s.started)) {
-				if (script.gameObject.activeInHierarchy) {
-					Call(script, "Update");
-				}
+			foreach (MonoBehaviour script in Components<MonoBehaviour>().Where(s => s.started && s.gameObject.activeInHierarchy)) {
+				Call(script, "Update");
 			}
 			Physics2D.Step(Time.deltaTime);
 			Input.EndFrame();

@@ -71,7 +71,7 @@ public class GameTests {
 		Assert.True (Run.Shown ("Cannon"));
 		Play.Act ("key:Escape");
 		Play.Act ("ButtonManager.Continue");
-		Assert.False (Run.Find ("ObstacleManager").GetComponent<ObstacleManager> ().isObstacleManagerActive);
+		Assert.False (Obstacles ().isObstacleManagerActive);
 		Play.Act ("wait:7.5");
 		Assert.Empty (Barrels ());
 		Assert.Equal ("0", Run.Text ("FreezeSkyTimer"));
