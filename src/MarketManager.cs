@@ -70,11 +70,11 @@ public class MarketManager : MonoBehaviour {
     /// The InitializerManager must already exist here, which the main menu ensures.
     /// </summary>
     void Start () {
-        admobMgr = (AdmobManager)GameObject.Find("InitializerManager").GetComponent<AdmobManager>();
-        adbuddizInitMgr = (AdBuddizInitManager)GameObject.Find("InitializerManager").GetComponent<AdBuddizInitManager>();
+        admobMgr = GameObject.Find("InitializerManager").GetComponent<AdmobManager>();
+        adbuddizInitMgr = GameObject.Find("InitializerManager").GetComponent<AdBuddizInitManager>();
         // May show an interstitial before the panels are set up.
         GetSceneEntranceCount();
-        purchaseMgr = (PurchaseManager)GameObject.Find("InitializerManager").GetComponent<PurchaseManager>();
+        purchaseMgr = GameObject.Find("InitializerManager").GetComponent<PurchaseManager>();
         ShowPanel(Panels.purchaseButtons);
         CheckPowerUpStatus();
         CheckCurrentInventroyStatus();

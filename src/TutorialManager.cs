@@ -60,7 +60,7 @@ public class TutorialManager : MonoBehaviour {
 
     void Start () {
         
-        admobMgr = (AdmobManager)GameObject.Find("InitializerManager").GetComponent<AdmobManager>();
+        admobMgr = GameObject.Find("InitializerManager").GetComponent<AdmobManager>();
         GetSceneEntranceCount();
 
         // The increased duration is not applied here.
