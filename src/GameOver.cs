@@ -109,8 +109,7 @@ public class GameOver : MonoBehaviour {
 	}
 
 	private int CalculateGainedGold(){
-		int gainedGold = this.totalScore / 10;
-		return gainedGold;
+		return this.totalScore / 10;
 	}
 
 	private void AddGold(int gainedGold){
@@ -120,8 +119,7 @@ public class GameOver : MonoBehaviour {
 	}
 
 	private int GetCurrentGold(){
-		int currentGold = PlayerPrefs.GetInt(PlayerPrefItems.gold);
-		return currentGold;
+		return PlayerPrefs.GetInt(PlayerPrefItems.gold);
 	}
 
 	private void GetGameOverCount(){
