@@ -42,7 +42,7 @@ public class ObstacleManager : MonoBehaviour {
 		stickEndPos = Camera.main.WorldToScreenPoint (new Vector3 (stick.transform.position.x + stick.GetComponent<Renderer> ().bounds.size.x / 2, 0, 0)).x;
 
 		//set the distance between the barrel generation points
-		barrelCreationDistance = (stickStartPos - stickEndPos) / (barrelCreationDistanceInterval*1.0f);	
+		barrelCreationDistance = (stickStartPos - stickEndPos) / barrelCreationDistanceInterval;	
 
 		// Seven lanes at the top of the screen, stepping in from one stick edge toward the other.
 		// Z = 1 gives a world point one unit in front of the camera.
