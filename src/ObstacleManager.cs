@@ -150,25 +150,25 @@ public class ObstacleManager : MonoBehaviour {
 								switch (hit.transform.name){
 									case "Obstacle_FreezeSky":	
 										{
-											PlayerPrefs.SetInt("freeze_sky", PlayerPrefs.GetInt("freeze_sky")+1);
+											PlayerPrefs.SetInt(PlayerPrefItems.freeze_sky, PlayerPrefs.GetInt(PlayerPrefItems.freeze_sky)+1);
 											buttonMgr.UpdateText();
 											break;
 										}
 									case "Obstacle_FreezeGround":	
 										{
-											PlayerPrefs.SetInt("freeze_ground", PlayerPrefs.GetInt("freeze_ground")+1);
+											PlayerPrefs.SetInt(PlayerPrefItems.freeze_ground, PlayerPrefs.GetInt(PlayerPrefItems.freeze_ground)+1);
 											buttonMgr.UpdateText();
 											break;
 										}
 									case "Obstacle_DecreaseGravity":
 										{
-											PlayerPrefs.SetInt("decrease_gravity", PlayerPrefs.GetInt("decrease_gravity")+1);
+											PlayerPrefs.SetInt(PlayerPrefItems.decrease_gravity, PlayerPrefs.GetInt(PlayerPrefItems.decrease_gravity)+1);
 											buttonMgr.UpdateText();
 											break;
 										}
 									case "Obstacle_Cannon":
 										{
-											PlayerPrefs.SetInt("cannon", PlayerPrefs.GetInt("cannon")+1);
+											PlayerPrefs.SetInt(PlayerPrefItems.cannon, PlayerPrefs.GetInt(PlayerPrefItems.cannon)+1);
 											buttonMgr.UpdateText();
 											break;
 										}
