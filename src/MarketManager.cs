@@ -74,7 +74,7 @@ public class MarketManager : MonoBehaviour {
         adbuddizInitMgr = GameObject.Find("InitializerManager").GetComponent<AdBuddizInitManager>();
         // May show an interstitial before the panels are set up.
         GetSceneEntranceCount();
-        purchaseMgr = GameObject.Find("InitializerManager").GetComponent<PurchaseManager>();
+        purchaseMgr = (PurchaseManager)GameObject.Find("InitializerManager").GetComponent<PurchaseManager>();
         ShowPanel(Panels.purchaseButtons);
         CheckPowerUpStatus();
         CheckCurrentInventroyStatus();
