@@ -37,11 +37,13 @@ namespace UnityEngine {
 		}
 	}
 
+	/// <summary>
+	/// Only the size: nothing reads a centre.
+	/// </summary>
 	public struct Bounds {
-		public Vector3 center, size;
+		public Vector3 size;
 
-		public Bounds(Vector3 center, Vector3 size) {
-			this.center = center;
+		public Bounds(Vector3 size) {
 			this.size = size;
 		}
 	}

@@ -41,7 +41,7 @@ namespace UnityEngine {
 		public Bounds bounds;
 
 		public Sprite(float width, float height) {
-			bounds = new Bounds(new Vector3(), new Vector3(width, height, 0));
+			bounds = new Bounds(new Vector3(width, height, 0));
 		}
 	}
 
@@ -55,7 +55,7 @@ namespace UnityEngine {
 		public override Bounds bounds {
 			get {
 				Vector3 scale = transform.localScale;
-				return new Bounds(transform.position, new Vector3(sprite.bounds.size.x * scale.x, sprite.bounds.size.y * scale.y, 0));
+				return new Bounds(new Vector3(sprite.bounds.size.x * scale.x, sprite.bounds.size.y * scale.y, 0));
 			}
 		}
 	}
